@@ -1,0 +1,51 @@
+using UnityEngine;
+
+[ExecuteInEditMode()]
+public class CreditosWelvarex : MonoBehaviour {
+	
+	public TextMesh text;
+	// Use this for initialization
+
+
+	
+	void Start () {
+		
+		Color c = text.color;
+		c.a = 0;
+		text.color = c;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		
+		// Outside play mode the text is forced opaque so it is visible while editing the scene.
+		if(!Application.isPlaying)
+		{
+			Color c = text.color;
+			c.a = 1f;
+			text.color = c;
+			
+		}
+		
+		Color cc = text.color;
+		if(HMotor.Instance.creditos.estado == Creditos.Estado.Activo)
+		{
+			
+			// Fades 2 per second, about half a second, snapping to 1 or 0 on the last step so
+			// alpha never overshoots.
+			if(1 - cc.a <= Time.deltaTime*2)
+				cc.a = 1;
+			else
+				cc.a += Time.deltaTime*2;
+		}
+		else
+		{
+			if(cc.a <= Time.deltaTime*2)
+				cc.a = 0;
+			else
+				cc.a -= Time.deltaTime*2;
+		}
+		text.color = cc;
+	}
+}

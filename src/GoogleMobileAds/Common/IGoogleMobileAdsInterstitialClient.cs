@@ -1,0 +1,16 @@
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common
+{
+	/// <summary>
+	/// IsLoaded lets callers check for a loaded ad before showing it.
+	/// </summary>
+	internal interface IGoogleMobileAdsInterstitialClient
+	{
+		void CreateInterstitialAd(string adUnitId);
+		void LoadAd(AdRequest request);
+		bool IsLoaded();
+		void ShowInterstitial();
+		void DestroyInterstitial();
+	}
+}

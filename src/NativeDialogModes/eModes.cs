@@ -1,0 +1,11 @@
+namespace NativeDialogModes
+{
+	/// <summary>
+	/// Value 0, the default, selects the web view dialog.
+	/// </summary>
+	public enum eModes
+	{
+		WEBVIEW_DIALOG_MODE = 0,
+		FAST_APP_SWITCH_SHARE_DIALOG = 1,
+	}
+}
