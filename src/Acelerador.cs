@@ -88,7 +88,7 @@ public class Acelerador : ObjetoCaer {
 
 		// Any special state of the character makes the creature die in the air: it keeps falling,
 		// plays the shorter animation and takes half as long to disappear.
-		if(GamePlay.Instance.personaje.estadoEspecial != Personaje.EstadosEspeciales.Ninguno)
+		if(GamePlay.Instance.personaje.estadoEspecial != Personaje.EstadoEspecial.Normal)
 		{
 			animationDesaparecer = animationMorirAire;
 			factor = 2;

@@ -8,7 +8,7 @@ public class BotonCancel : Boton {
 	void Awake()
 	{
 		spriteRender = gameObject.GetComponent<SpriteRenderer>();
-		spriteRender.sprite = Golosus4.GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/Mensaje/x");
+		spriteRender.sprite = GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/Mensaje/x");
 	}
 
 	/// <summary>

@@ -17,8 +17,8 @@ public class BotonInfo : Boton
 	{
 		// Needs GameController.Instance and its atlas ready before this Awake.
 		spriteRender = gameObject.GetComponent<SpriteRenderer>();
-		normal = Golosus4.GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/info");
-		volver = Golosus4.GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/flecha normal");
+		normal = GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/info");
+		volver = GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/flecha normal");
 		spriteRender.sprite = normal;	
 		SetPosicion();
 	}
@@ -57,7 +57,7 @@ public class BotonInfo : Boton
 		// margins match; depth scales with camera zoom.
 		Vector3 cam = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*(0.08f),
 		                                                         Screen.width*(0.08f),
-		                                                         Camera.main.nearClipPlane*(Golosus4.GameController.Instance.hCamera.zoom)));
+		                                                         Camera.main.nearClipPlane*(GameController.Instance.hCamera.zoom)));
 		
        	Vector3 pos = transform.position;
         pos.x = cam.x;

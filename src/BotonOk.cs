@@ -7,7 +7,7 @@ public class BotonOk : Boton {
 	void Awake()
 	{
 		spriteRender = gameObject.GetComponent<SpriteRenderer>();
-		spriteRender.sprite = Golosus4.GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/Mensaje/ticket");
+		spriteRender.sprite = GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/Mensaje/ticket");
 	}
 	
 	/// <summary>

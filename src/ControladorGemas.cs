@@ -209,7 +209,7 @@ public class ControladorGemas : MonoBehaviour
 						
 						// Specials are rolled only after the first 5 s, while no special is
 						// pending, and while the character has no special state.
-						if(auxObligatorio != i && !especial && GamePlay.Instance.personaje.estadoEspecial == Personaje.Especial.Nada && tiempoCambio > 5)
+						if(auxObligatorio != i && !especial && GamePlay.Instance.personaje.estadoEspecial == Personaje.EstadoEspecial.Normal && tiempoCambio > 5)
 						{
 							switch((CasosProbabilidad)Choose (probabilidades)) 
 							{
@@ -240,10 +240,10 @@ public class ControladorGemas : MonoBehaviour
 					caerCadaAux = caerCada;
 					numeroCadaAux = numeroCada;
 
-					// Range(0,100) yields 0 to 99. With probabilidadExtra at 10, only 91 to 99
-					// pass, so the chance is 9%. Such a wave comes 40% sooner and holds
+					// Range(0,100) yields 0 to 99. With probabilidadExtra at 10, 90 to 99 pass,
+					// so the chance is 10%. Such a wave comes 40% sooner and holds
 					// numeroCadaExtra items.
-					if(UnityEngine.Random.Range(0,100) > 100 - probabilidadExtra)
+					if(UnityEngine.Random.Range(0,100) >= 100 - probabilidadExtra)
 					{
 						caerCadaAux *= 0.6f;
 						numeroCadaAux = numeroCadaExtra;

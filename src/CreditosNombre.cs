@@ -25,7 +25,7 @@ public class CreditosNombre : MonoBehaviour {
 		}
 		
 		// Rebuilt every frame so a language change shows at once.
-		text.text = "Pablo Ruiz\n"+"Diego "+Golosus4.GameController.Instance.lang.textoCreditosZallerel;
+		text.text = "Pablo Ruiz\n"+"Diego "+GameController.Instance.lang.textoCreditosZallerel;
 			
 		Color cc = text.color;
 		if(HMotor.Instance.creditos.estado == Creditos.Estado.Activo)

@@ -24,7 +24,7 @@ public class CreditosTitulo : MonoBehaviour {
 		}
 		
 		// Read every frame so a language change shows at once.
-		text.text = Golosus4.GameController.Instance.lang.textoCreditosUno;
+		text.text = GameController.Instance.lang.textoCreditosUno;
 			
 		Color cc = text.color;
 		if(HMotor.Instance.creditos.estado == Creditos.Estado.Activo)

@@ -25,7 +25,7 @@ public class CreditosTitutlo2 : MonoBehaviour {
 		}
 		
 		// Read every frame so a language change shows at once.
-		text.text = Golosus4.GameController.Instance.lang.textoCreditosTres;
+		text.text = GameController.Instance.lang.textoCreditosTres;
 			
 		Color cc = text.color;
 		if(HMotor.Instance.creditos.estado == Creditos.Estado.Activo)

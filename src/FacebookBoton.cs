@@ -39,8 +39,8 @@ public class FacebookBoton : Boton
 		Debug.Log("FB");
 	    if(!HMotor.Instance.mensajeExit.activeSelf) 
 		{
-			Golosus4.GameController.Instance.googleAnalytics.LogSocial( "facebook", "post", "");
-			Golosus4.GameController.Instance.facebook.PostScore(Score.Instance.puntaje);
+			GameController.Instance.googleAnalytics.LogSocial( "facebook", "post", "");
+			GameController.Instance.facebook.PostScore(Score.Instance.puntaje);
 			timeOut = 0;
 		}
 	}

@@ -44,7 +44,7 @@ public class FinalScore : MonoBehaviour {
 		
 		
 		// Mirrors leaderboard acceptance into the save data every frame.
-		Golosus4.GameController.Instance.save.gameCenter = Golosus4.GameController.Instance.gameCenter.aceptado;
+		GameController.Instance.save.gameCenter = GameController.Instance.gameCenter.aceptado;
 		switch(estado)
 		{
 		case Estado.Iniciar:
@@ -57,23 +57,23 @@ public class FinalScore : MonoBehaviour {
 			{
 				// A higher leaderboard score replaces the local best first, so the record check
 				// below compares against the larger value.
-				if(Golosus4.GameController.Instance.gameCenter.score > Golosus4.GameController.Instance.save.score)
+				if(GameController.Instance.gameCenter.score > GameController.Instance.save.score)
 				{
-					Golosus4.GameController.Instance.save.score = Golosus4.GameController.Instance.gameCenter.score;
-					Golosus4.GameController.Instance.save.Save();
+					GameController.Instance.save.score = GameController.Instance.gameCenter.score;
+					GameController.Instance.save.Save();
 				}
 				
 				// A new record is saved locally and reported.
-				if(Score.Instance.puntaje > Golosus4.GameController.Instance.save.score)
+				if(Score.Instance.puntaje > GameController.Instance.save.score)
 				{
-					Golosus4.GameController.Instance.save.score = Score.Instance.puntaje;
-					Golosus4.GameController.Instance.save.Save();
-					Golosus4.GameController.Instance.gameCenter.SaveScore(Score.Instance.puntaje);
+					GameController.Instance.save.score = Score.Instance.puntaje;
+					GameController.Instance.save.Save();
+					GameController.Instance.gameCenter.SaveScore(Score.Instance.puntaje);
 				}
 				
 				// Keeps gameCenter.score equal to the saved best, so the Fin check fires only if
 				// it rises afterwards.
-				Golosus4.GameController.Instance.gameCenter.score = Golosus4.GameController.Instance.save.score;
+				GameController.Instance.gameCenter.score = GameController.Instance.save.score;
 				estado = Estado.Calcular;
 			}
 			tiempo += Time.smoothDeltaTime;
@@ -108,16 +108,16 @@ public class FinalScore : MonoBehaviour {
 		case Estado.Grabar:
 			
 			// Reports the score whether or not it is a record.
-			Golosus4.GameController.Instance.gameCenter.SaveScore(Score.Instance.puntaje);
+			GameController.Instance.gameCenter.SaveScore(Score.Instance.puntaje);
 			highScore.SetText();
 			estado = Estado.Fin;
 			break;
 		case Estado.Fin:
 			// Adopts and shows any leaderboard score that later exceeds the saved best.
-			if(Golosus4.GameController.Instance.gameCenter.score > Golosus4.GameController.Instance.save.score)
+			if(GameController.Instance.gameCenter.score > GameController.Instance.save.score)
 			{
-				Golosus4.GameController.Instance.save.score = Golosus4.GameController.Instance.gameCenter.score;
-				Golosus4.GameController.Instance.save.Save();
+				GameController.Instance.save.score = GameController.Instance.gameCenter.score;
+				GameController.Instance.save.Save();
 
 				highScore.SetText();
 			}

@@ -59,6 +59,12 @@ public class GameCenter
 			{
 				if(scores.Length>0)
 				{
+					// The local user's entry is the leaderboard best.
+					for(int i = 0; i < scores.Length; i++)
+					{
+						if(scores[i].userID == Social.localUser.id)
+							score = (int)scores[i].value;
+					}
 				}
 				else
 				{

@@ -192,6 +192,7 @@ public class GameController : MonoBehaviour
 			case GameControllerEstado.Loading: 
 				break;
 			case GameControllerEstado.GamePlay: 
+				LoadingScreen.show ();
 				Application.LoadLevel ("Nivel");
 				break;
 		}

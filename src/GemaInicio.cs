@@ -62,7 +62,7 @@ public class GemaInicio : Gema
 	protected override void UpdateNormal()
 	{
 		// Time only counts while the fade is open, so the delay starts once the screen is visible.
-		if ( HMotor.Instance.fade.estado == Fade.Estado.Abierto )
+		if ( HMotor.Instance.fade.estado == SceneFadeInOut.Estado.Nada )
 		{
 			if ( tiempoDelay > delay)
 			{

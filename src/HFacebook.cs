@@ -108,7 +108,7 @@ public class HFacebook
 	{
 		Debug.Log("onBragClicked");
 		FB.Feed(toId: string.Empty,	link: "http://app.example/download",
-				linkName: Golosus4.GameController.Instance.lang.TextoPuntaje(_score), linkCaption: " ", linkDescription: " ",
+				linkName: GameController.Instance.lang.TextoPuntaje(_score), linkCaption: " ", linkDescription: " ",
 				picture: "http://app.example/share.png", mediaSource: string.Empty, actionName: string.Empty,
 				actionLink: string.Empty, reference: string.Empty, properties: null, callback: null);
 	}

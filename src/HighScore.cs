@@ -17,7 +17,7 @@ public class HighScore : MonoBehaviour {
 	}
 	
 	void Start () {
-		text.text = Golosus4.GameController.Instance.save.score.ToString();
+		text.text = GameController.Instance.save.score.ToString();
 	}
 	
 	// Update is called once per frame
@@ -26,7 +26,7 @@ public class HighScore : MonoBehaviour {
 	}
 	
 	public void SetText(){
-		text.text = Golosus4.GameController.Instance.save.score.ToString();
+		text.text = GameController.Instance.save.score.ToString();
 	}
 
 }

@@ -13,7 +13,7 @@ public class LeaderBoards : Boton
 	
 	private void SetAssets()
 	{
-		spritePlay = Golosus4.GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/podio");
+		spritePlay = GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/podio");
 		spriteRenderer.sprite = spritePlay;
 	}
 
@@ -60,6 +60,6 @@ public class LeaderBoards : Boton
 	protected override void Tocado ()
 	{
 	    if(!HMotor.Instance.mensajeExit.activeSelf) 
-			Golosus4.GameController.Instance.gameCenter.ShowLeaderBoards();
+			GameController.Instance.gameCenter.ShowLeaderBoards();
 	}
 }

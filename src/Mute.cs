@@ -12,8 +12,8 @@ public class Mute : Boton
 	
 	private void SetAssets()
 	{
-		spriteOn = Golosus4.GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/audioon");
-		spriteOff = Golosus4.GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/audioof");
+		spriteOn = GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/audioon");
+		spriteOff = GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/audioof");
 		// Always shows the on sprite, so callers must apply the mute state afterwards.
 		spriteRenderer.sprite = spriteOn;
 	}
@@ -31,7 +31,7 @@ public class Mute : Boton
         b.y = c.y;
         transform.position = b;
         
-        if(Golosus4.GameController.Instance.mute)
+        if(GameController.Instance.mute)
         {
         	spriteRenderer.sprite = spriteOff;
         	AudioListener.volume = 0;
@@ -45,7 +45,7 @@ public class Mute : Boton
 	{
 		SetAssets();
 		// SetAssets just reset the sprite, so the stored mute state is applied again.
-		if(Golosus4.GameController.Instance.mute)
+		if(GameController.Instance.mute)
         {
         	spriteRenderer.sprite = spriteOff;
         	AudioListener.volume = 0;
@@ -75,16 +75,15 @@ public class Mute : Boton
 	    // Ignored while the exit confirmation is shown.
 	    if(!HMotor.Instance.mensajeExit.activeSelf) 
 	    {
-			if(Golosus4.GameController.Instance.mute)
+			if(GameController.Instance.mute)
 			{
-				// This branch changes only the flag and sprite; AudioListener.volume is not set
-				// here.
-				Golosus4.GameController.Instance.mute = false;
+				GameController.Instance.mute = false;
+				AudioListener.volume = 1;
 				spriteRenderer.sprite = spriteOn;
 			}
 			else
 			{
-				Golosus4.GameController.Instance.mute = true;
+				GameController.Instance.mute = true;
 				AudioListener.volume = 0;
 				spriteRenderer.sprite = spriteOff;
 			}	

@@ -10,12 +10,12 @@ public class Pausa : Boton
 	{
 		// In the editor, or while zoom is below 1, the button is placed every frame 8% of screen
 		// width in from the top-right corner, with no fade or input.
-		if(!Application.isPlaying || Golosus4.GameController.Instance.hCamera.zoom<1)
+		if(!Application.isPlaying || GameController.Instance.hCamera.zoom<1)
 		{
 			SetAssets();
 			Vector3 c = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width-Screen.width*(0.08f),
 			                                                       Screen.height-Screen.width*(0.08f),
-			                                                       Camera.main.nearClipPlane*(Golosus4.GameController.Instance.hCamera.zoom)));
+			                                                       Camera.main.nearClipPlane*(GameController.Instance.hCamera.zoom)));
 			
 			Vector3 b = transform.position;
 			b.x = c.x;
@@ -68,7 +68,7 @@ public class Pausa : Boton
 	private void SetAssets()
 	{
 		spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
-        spriteRenderer.sprite = Golosus4.GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/pausa");	
+        spriteRenderer.sprite = GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/pausa");	
 	}
 	
 	void Awake()
@@ -85,7 +85,7 @@ public class Pausa : Boton
 	{
 		Vector3 c = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width-Screen.width*(0.08f),
 	                                                       Screen.height-Screen.width*(0.08f),
-	                                                       Camera.main.nearClipPlane*(Golosus4.GameController.Instance.hCamera.zoom)));
+	                                                       Camera.main.nearClipPlane*(GameController.Instance.hCamera.zoom)));
 	
        	Vector3 b = transform.position;
         b.x = c.x;
@@ -97,6 +97,6 @@ public class Pausa : Boton
 	{
 		// Pauses and clears ads.justReload.
 		HMotor.Instance.Pause();
-		Golosus4.GameController.Instance.ads.justReload = false;
+		GameController.Instance.ads.justReload = false;
 	}
 }

@@ -1119,11 +1119,6 @@ public class Personaje : MonoBehaviour {
                     scale.z += Time.deltaTime * 5;
                 }
                 this.transform.localScale = scale;
-
-                // Both branches above end by moving on to Terminar here, so the grow step runs for
-                // only one frame. On the next frame the Terminar case puts the scale back to
-                // scaleInicial.
-                this.estadoCambio = PersonajeEstadoCambio.Terminar;
                 break;
             case PersonajeEstadoCambio.Terminar:
 

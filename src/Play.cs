@@ -12,7 +12,7 @@ public class Play : Boton
 	/// </summary>
 	private void SetAssets()
 	{
-		spritePlay = Golosus4.GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/play");
+		spritePlay = GameController.Instance.assets.atlasGame.GetSprite("Gameplay/UI/play");
 		spriteRenderer.sprite = spritePlay;	
 	}
 	// Use this for initialization

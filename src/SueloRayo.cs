@@ -69,15 +69,14 @@ public class SueloRayo : MonoBehaviour {
 			break;
 
 		case Estado.Apagar:
-			// The fade-out test uses 5 units per second but the step uses 50, so alpha can go
-			// below zero before the state is reset.
+			// Fades out at 5 units per second, about 0.2 s, then switches off.
 			if(alpha <= Time.deltaTime*5)
 			{
 				alpha = 0;
 				estado = Estado.Apagado;
 			}
 			else
-				alpha -= Time.deltaTime*50;
+				alpha -= Time.deltaTime*5;
 			
 			Color color2 = spriteRenderer.color;
 			color2.a = alpha;

@@ -18,6 +18,6 @@ public class TextoSalida : MonoBehaviour
 	void Update () 
 	{
 		if(text != null)
-			text.text = Golosus4.GameController.Instance.lang.textoSalir;
+			text.text = GameController.Instance.lang.textoSalir;
 	}
 }

@@ -167,7 +167,7 @@ public class Titulo : MonoBehaviour {
 		Vector3 posicionActual = transform.position;
 		// While the credits are entering, the title rises to 0.9 units above rest; otherwise it
 		// sinks back.
-		if(HMotor.Instance.creditos.estado == Creditos.Estado.Entrando && HMotor.Instance.creditos.gameObject.activeSelf){
+		if(HMotor.Instance.creditos.estado == Creditos.Estado.Activo && HMotor.Instance.creditos.gameObject.activeSelf){
 			float movimiento = Time.smoothDeltaTime * 2;
 			if(posicionInicial.y + 0.9f - posicionActual.y <= movimiento){		
 				posicionActual.y = posicionInicial.y + 0.9f;
