@@ -99,10 +99,14 @@ public static class Anfitrion
 	public static string Estado()
 	{
 		string s = F("t={0:F2} escena={1}", Time.time, Bucle.escena);
+		if (Object.FindObjectsOfType(typeof(GUITexture)).Any(g => ((GUITexture)g).enabled))
+		{
+			s += " cargando";
+		}
 		HMotor motor = HMotor.Instance;
 		if (motor == null)
 		{
-			return s + (Object.FindObjectsOfType(typeof(GUITexture)).Any(g => ((GUITexture)g).enabled) ? " cargando" : "");
+			return s;
 		}
 		Personaje p = GamePlay.Instance.personaje;
 		s += F(" motor={0} puntos={1} mejor={2} personaje={3} color={4} carril={5} especial={6}",

@@ -104,16 +104,24 @@ static class Juego
 	}
 
 	/// <summary>
-	/// Clears what falls below the object, steers under it and waits until it is eaten or gone.
+	/// Clears what falls below the object, steers under it and waits until it is eaten or gone;
+	/// a gem of the character's own colour when propia.
 	/// </summary>
-	public static void Comer(ObjetoCaer objeto)
+	public static void Comer(ObjetoCaer objeto, bool propia = false)
 	{
 		foreach (ObjetoCaer o in Activos<ObjetoCaer>().Where(o => o.transform.position.y < objeto.transform.position.y))
 		{
 			o.gameObject.SetActive(false);
 		}
 		IrA(Carril(objeto));
-		Hasta(() => objeto.estado != ObjetoCaer.Estado.Normal, 10);
+		Hasta(() =>
+		{
+			if (propia)
+			{
+				((Gema)objeto).tipo = P.tipo;
+			}
+			return objeto.estado != ObjetoCaer.Estado.Normal;
+		}, 10);
 	}
 
 	/// <summary>

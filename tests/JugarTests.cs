@@ -39,9 +39,7 @@ public class JugarTests
 		while (P.tipo == color)
 		{
 			Assert.True(comidas++ < 6);
-			Gema gema = Siguiente<Gema>();
-			gema.tipo = P.tipo;
-			Comer(gema);
+			Comer(Siguiente<Gema>(), true);
 		}
 		Assert.InRange(comidas, 3, 4);
 		Assert.Equal(1, GC.hCamera.estado);
