@@ -135,6 +135,7 @@ public class FinTests
 	{
 		Jugar();
 		GC.save.score = 0;
+		GC.gameCenter.score = 0;
 		Comer(Siguiente<Gema>(), true);
 		Morir();
 		Hasta(() => TextoDe<HighScore>() == "1", 4);

@@ -15,39 +15,20 @@ namespace Facebook
 	{
 		public static bool IsLoggedIn { get; private set; }
 		public static string UserId { get; private set; }
-		static Receptor receptor;
-
-		/// <summary>
-		/// Answers arrive on a later frame, through an object kept across loads, as the SDK's do.
-		/// </summary>
-		class Receptor : MonoBehaviour
-		{
-			public Action respuesta;
-
-			void Update()
-			{
-				Action r = respuesta;
-				respuesta = null;
-				r?.Invoke();
-			}
-		}
-
+		// Answers arrive on a later frame, as the SDK's do.
 		public static void Init(Action onInitComplete, Action<bool> onHideUnity)
 		{
-			GameObject o = new GameObject("Facebook");
-			UnityEngine.Object.DontDestroyOnLoad(o);
-			receptor = o.AddComponent<Receptor>();
-			receptor.respuesta = onInitComplete;
+			Bucle.Luego(onInitComplete);
 		}
 
 		public static void Login(string scope, Action<FBResult> callback)
 		{
-			receptor.respuesta = () =>
+			Bucle.Luego(() =>
 			{
 				IsLoggedIn = true;
 				UserId = "usuario-local";
 				callback(new FBResult());
-			};
+			});
 		}
 
 		public static void Feed(string toId = "", string link = "", string linkName = "", string linkCaption = "",

@@ -45,17 +45,24 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
 		protected bool cargado;
 
+		/// <summary>
+		/// The answer comes on the next frame, as the plug-in's does.
+		/// </summary>
 		public void LoadAd(AdRequest request)
 		{
-			cargado = !AdRequest.fallarCarga;
-			if (cargado)
+			bool falla = AdRequest.fallarCarga;
+			Bucle.Luego(() =>
 			{
-				AdLoaded?.Invoke(this, EventArgs.Empty);
-			}
-			else
-			{
-				AdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "sin conexion" });
-			}
+				cargado = !falla;
+				if (cargado)
+				{
+					AdLoaded?.Invoke(this, EventArgs.Empty);
+				}
+				else
+				{
+					AdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "sin conexion" });
+				}
+			});
 		}
 
 		protected void Mostrar()
