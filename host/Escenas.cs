@@ -43,12 +43,17 @@ public static class Escenas
 		return g.AddComponent<T>();
 	}
 
+	/// <summary>
+	/// A text object; a script with a text field is pointed at its TextMesh.
+	/// </summary>
 	static T Texto<T>(string nombre, GameObject padre, float y) where T : Component, new()
 	{
 		GameObject g = O(nombre, padre, 0, y);
-		g.AddComponent<TextMesh>();
+		TextMesh texto = g.AddComponent<TextMesh>();
 		g.AddComponent<MeshRenderer>();
-		return g.AddComponent<T>();
+		T componente = g.AddComponent<T>();
+		typeof(T).GetField("text")?.SetValue(componente, texto);
+		return componente;
 	}
 
 	static void Logo()
@@ -266,16 +271,11 @@ public static class Escenas
 	{
 		GameObject g = O("Creditos");
 		motor.creditos = g.AddComponent<Creditos>();
-		CreditosTitulo titulo = Texto<CreditosTitulo>("CreditosTitulo", g, 1);
-		titulo.text = titulo.GetComponent<TextMesh>();
-		CreditosNombre nombre = Texto<CreditosNombre>("CreditosNombre", g, 0.4f);
-		nombre.text = nombre.GetComponent<TextMesh>();
-		CreditosTitutlo2 titulo2 = Texto<CreditosTitutlo2>("CreditosTitutlo2", g, -0.4f);
-		titulo2.text = titulo2.GetComponent<TextMesh>();
-		CreditosNombres2 nombres2 = Texto<CreditosNombres2>("CreditosNombres2", g, -1);
-		nombres2.text = nombres2.GetComponent<TextMesh>();
-		CreditosWelvarex estudio = Texto<CreditosWelvarex>("CreditosWelvarex", g, -1.8f);
-		estudio.text = estudio.GetComponent<TextMesh>();
+		Texto<CreditosTitulo>("CreditosTitulo", g, 1);
+		Texto<CreditosNombre>("CreditosNombre", g, 0.4f);
+		Texto<CreditosTitutlo2>("CreditosTitutlo2", g, -0.4f);
+		Texto<CreditosNombres2>("CreditosNombres2", g, -1);
+		Texto<CreditosWelvarex>("CreditosWelvarex", g, -1.8f);
 		g.SetActive(false);
 	}
 
@@ -347,8 +347,7 @@ public static class Escenas
 	static void Salida(HMotor motor)
 	{
 		GameObject g = O("MensajeSalida");
-		TextoSalida texto = Texto<TextoSalida>("TextoSalida", g, 0.5f);
-		texto.text = texto.GetComponent<TextMesh>();
+		Texto<TextoSalida>("TextoSalida", g, 0.5f);
 		Boton<BotonOk>("BotonOk", g, -0.8f, -0.6f);
 		Boton<BotonCancel>("BotonCancel", g, 0.8f, -0.6f);
 		g.SetActive(false);

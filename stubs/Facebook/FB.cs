@@ -8,7 +8,6 @@ namespace Facebook
 {
 	public class FBResult
 	{
-		public string Error;
 	}
 
 	public static class FB

@@ -98,11 +98,6 @@ namespace UnityEngine
 			copia.Activar();
 			return original is GameObject ? copia : mapa[original];
 		}
-
-		public override string ToString()
-		{
-			return name;
-		}
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]

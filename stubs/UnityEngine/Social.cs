@@ -10,7 +10,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface ILocalUser
 	{
 		string id { get; }
-		bool authenticated { get; }
 		void Authenticate(Action<bool> callback);
 	}
 
@@ -18,7 +17,6 @@ namespace UnityEngine.SocialPlatforms
 	{
 		string userID { get; }
 		long value { get; }
-		string leaderboardID { get; }
 	}
 }
 
