@@ -54,6 +54,7 @@ public class FinTests
 	public void RecargarFundeYCargaOtroFondoContandoParaLosAnuncios()
 	{
 		Jugar();
+		GC.firstTimePlayed = true;
 		Morir();
 		Background.BackgroundTipo fondo = Activos<Background>().Single().tipo;
 		int recargas = GC.ads.numeroReloads;
@@ -67,6 +68,7 @@ public class FinTests
 		Assert.True(motor == null);
 		Assert.DoesNotContain("cargando", C("wait 0"));
 		Assert.False(GC.firstTimePlayed);
+		Assert.Equal(Personaje.PersonajeEstado.Normal, P.estado);
 		Assert.NotEqual(fondo, Activos<Background>().Single().tipo);
 		Assert.Equal(recargas + 1, GC.ads.numeroReloads);
 	}

@@ -51,8 +51,9 @@ public class JugarTests
 		}
 		Assert.Equal(1.1f, escala, 3);
 		Assert.True(GC.hCamera.zoom < 1);
+		Assert.True(Camera.main.orthographicSize < 5);
 		C("wait 0.5");
-		Assert.Equal(1f, GC.hCamera.zoom);
+		Assert.Equal(5f, Camera.main.orthographicSize);
 		Assert.Equal(1f, P.transform.localScale.x);
 
 		Morir();
