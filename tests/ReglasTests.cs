@@ -16,8 +16,8 @@ public class ReglasTests
 		Sprite a = new Sprite(), b = new Sprite(), c = new Sprite();
 		HAnimation animacion = new HAnimation(0.1f, a, b, c);
 		Assert.Equal(1, animacion.getKeyFrameIndex(0.15f));
-		Assert.Same(a, animacion.getKeyFrame(0.35f, true));
-		Assert.Same(c, animacion.getKeyFrame(0.35f, false));
+		Assert.Same(b, animacion.getKeyFrame(0.45f, true));
+		Assert.Same(c, animacion.getKeyFrame(0.45f, false));
 		Assert.False(animacion.isAnimationFinished(0.29f));
 		Assert.True(animacion.isAnimationFinished(0.31f));
 	}
