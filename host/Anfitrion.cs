@@ -120,7 +120,10 @@ public static class Anfitrion
 		return s + " paneles=[" + string.Join(",", paneles.Where(n => n != null)) + "] fondo=" + fondo.tipo;
 	}
 
-	static int Carril(float x)
+	/// <summary>
+	/// The lane nearest to x.
+	/// </summary>
+	public static int Carril(float x)
 	{
 		float[] carriles = Grid.Instance.posiciones;
 		return Enumerable.Range(0, carriles.Length).OrderBy(i => Math.Abs(carriles[i] - x)).First();

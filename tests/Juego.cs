@@ -70,8 +70,7 @@ static class Juego
 
 	public static int Carril(Component c)
 	{
-		float[] carriles = Grid.Instance.posiciones;
-		return Enumerable.Range(0, carriles.Length).OrderBy(i => Math.Abs(carriles[i] - c.transform.position.x)).First();
+		return Anfitrion.Carril(c.transform.position.x);
 	}
 
 	/// <summary>

@@ -88,7 +88,7 @@ namespace UnityEngine
 						{
 							f.SetValue(o, nuevo);
 						}
-						else if (v is Array a && !(v is Object))
+						else if (v is Array a)
 						{
 							f.SetValue(o, a.Clone());
 						}
@@ -276,19 +276,14 @@ namespace UnityEngine
 			get { return gameObject.transform; }
 		}
 
-		public string tag
-		{
-			get { return gameObject.tag; }
-		}
-
 		public Rigidbody2D rigidbody2D
 		{
-			get { return GetComponent<Rigidbody2D>(); }
+			get { return gameObject.rigidbody2D; }
 		}
 
 		public Collider2D collider2D
 		{
-			get { return GetComponent<Collider2D>(); }
+			get { return gameObject.collider2D; }
 		}
 
 		public GUITexture guiTexture
