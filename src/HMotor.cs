@@ -41,6 +41,7 @@ public class HMotor : MonoBehaviour
 	void Start()
 	{
 		GameController.Instance.ads.Iniciar();
+		GameController.Instance.ads.HideBanner();
 		GameController.Instance.gameCenter.GetScore();
 	}
 

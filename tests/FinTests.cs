@@ -116,8 +116,11 @@ public class FinTests
 		var partidas = new List<int>();
 		for (int i = 0; i < 7; i++)
 		{
-			Jugar();
-			GC.ads.HideBanner();
+			string inicio = Salida(() => Jugar());
+			if (i > 0)
+			{
+				Assert.Contains("Anuncio: banner oculto", inicio);
+			}
 			string salida = Salida(Morir);
 			Assert.Contains("Anuncio: banner visible", salida);
 			if (salida.Contains("Anuncio: intersticial"))
