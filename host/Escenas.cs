@@ -34,13 +34,19 @@ public static class Escenas
 		return c;
 	}
 
+	/// <summary>
+	/// A button on the buttons' layer; a script with a public spriteRenderer field is pointed at
+	/// its SpriteRenderer.
+	/// </summary>
 	static T Boton<T>(string nombre, GameObject padre, float x, float y, float escala = 0.8f) where T : Boton, new()
 	{
 		GameObject g = O(nombre, padre, x, y, escala);
 		g.layer = CapaBotones;
-		g.AddComponent<SpriteRenderer>();
+		SpriteRenderer sprite = g.AddComponent<SpriteRenderer>();
 		Caja(g, 1, 1);
-		return g.AddComponent<T>();
+		T boton = g.AddComponent<T>();
+		typeof(T).GetField("spriteRenderer")?.SetValue(boton, sprite);
+		return boton;
 	}
 
 	/// <summary>
@@ -299,13 +305,9 @@ public static class Escenas
 	{
 		Pausa pausa = Boton<Pausa>("Pausa", null, 0, 0, 0.6f);
 		GameObject panel = O("PanelPausa");
-		Play play = Boton<Play>("Play", panel, 0, 0, 1.2f);
-		play.spriteRenderer = play.GetComponent<SpriteRenderer>();
-		Mute mute = Boton<Mute>("Mute", panel, -1.4f, 0);
-		mute.spriteRenderer = mute.GetComponent<SpriteRenderer>();
-		LeaderBoards podio = Boton<LeaderBoards>("LeaderBoards", panel, 1.4f, 0);
-		podio.spriteRenderer = podio.GetComponent<SpriteRenderer>();
-		podio.estatico = true;
+		Boton<Play>("Play", panel, 0, 0, 1.2f);
+		Boton<Mute>("Mute", panel, -1.4f, 0);
+		Boton<LeaderBoards>("LeaderBoards", panel, 1.4f, 0).estatico = true;
 		panel.SetActive(false);
 		motor.panelPausa = panel;
 
@@ -330,11 +332,8 @@ public static class Escenas
 		puntaje.tiempoTraspasoCalcular = 0.5f;
 		puntaje.tiempoCalculo = 1.5f;
 		puntaje.highScore = Texto<HighScore>("HighScore", g, 0.8f);
-		Reload reload = Boton<Reload>("Reload", g, 0, -0.6f);
-		reload.spriteRenderer = reload.GetComponent<SpriteRenderer>();
-		reload.googleAnalytics = GameController.Instance.googleAnalytics;
-		LeaderBoards podio = Boton<LeaderBoards>("LeaderBoards", g, -1.4f, -0.6f);
-		podio.spriteRenderer = podio.GetComponent<SpriteRenderer>();
+		Boton<Reload>("Reload", g, 0, -0.6f).googleAnalytics = GameController.Instance.googleAnalytics;
+		Boton<LeaderBoards>("LeaderBoards", g, -1.4f, -0.6f);
 		Boton<FacebookBoton>("FacebookBoton", g, -0.7f, -1.8f);
 		Boton<TwitterBoton>("TwitterBoton", g, 0.7f, -1.8f);
 		g.SetActive(false);

@@ -154,9 +154,7 @@ public class FinTests
 	[Fact]
 	public void LaAnaliticaRegistraElInicioDePartidaYEnviaAlPasarAlFondo()
 	{
-		Nivel();
-		Hasta(() => Motor.estado == HMotor.HMotorEstado.Ready, 12);
-		C("wait 0.5");
+		Titulo();
 		Assert.Contains("Analitica: evento Sessiones/MainMenuStart/Touch/1", Salida(() => C("tap")));
 		Assert.Contains("Analitica: envio de hits", Salida(() => C("background")));
 		C("foreground");

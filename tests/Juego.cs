@@ -57,13 +57,21 @@ static class Juego
 	}
 
 	/// <summary>
-	/// Loads the level and taps the title once it is ready.
+	/// Loads the level and waits until the title takes a tap.
 	/// </summary>
-	public static void Jugar(bool tutorialHecho = true)
+	public static void Titulo(bool tutorialHecho = true)
 	{
 		Nivel(false, tutorialHecho);
 		Hasta(() => Motor.estado == HMotor.HMotorEstado.Ready, 12);
 		C("wait 0.5");
+	}
+
+	/// <summary>
+	/// Loads the level and taps the title once it is ready.
+	/// </summary>
+	public static void Jugar(bool tutorialHecho = true)
+	{
+		Titulo(tutorialHecho);
 		C("tap");
 		Assert.Equal(tutorialHecho ? HMotor.HMotorEstado.Running : HMotor.HMotorEstado.Tutorial, Motor.estado);
 	}

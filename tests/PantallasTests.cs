@@ -9,13 +9,6 @@ using static Juego;
 /// </summary>
 public class PantallasTests
 {
-	static void Titulo()
-	{
-		Nivel();
-		Hasta(() => Motor.estado == HMotor.HMotorEstado.Ready, 12);
-		C("wait 0.5");
-	}
-
 	[Fact]
 	public void LaTeclaAtrasPreguntaAntesDeSalir()
 	{

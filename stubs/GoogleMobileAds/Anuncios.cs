@@ -1,5 +1,5 @@
-// Stand-in for the mobile ads plug-in (ad service, not rebuilt): loads succeed at once unless a
-// test's own call sets AdRequest.fallarCarga; showing prints what would be on screen.
+// Stand-in for the mobile ads plug-in (ad service, not rebuilt): loads succeed on the next frame
+// unless a test's own call sets AdRequest.fallarCarga; showing prints what would be on screen.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
