@@ -63,7 +63,7 @@ public class ControladorNubes : MonoBehaviour {
 	void UpdateNube(GameObject _o, float _velocidad, float _maximaDistancia ,float _posReset)
 	{
 		Vector2 pos = _o.transform.position;
-		pos.x += Time.deltaTime * _velocidad;
+		pos.x += Time.unscaledDeltaTime * _velocidad;
 		
 		if(pos.x < _maximaDistancia)
 		{

@@ -36,6 +36,8 @@ public class FinalScore : MonoBehaviour {
 	void OnEnable()
 	{
 		text.text = "0";
+		tiempo = 0;
+		scoreAux = 0;
 		estado = Estado.Iniciar;
 	}
 	

@@ -85,6 +85,7 @@ public class GameCenter
 			// later calls skip authentication.
 			Social.localUser.Authenticate((bool success) => {
 				
+				login = success;
 				if(success)
 				{
 					Social.ShowLeaderboardUI();

@@ -141,7 +141,9 @@ public class GameController : MonoBehaviour
 
 	void Start()
 	{
-		gameCenter.Iniciar();
+		// In the editor Awake skips init, so there is no gameCenter.
+		if(Application.isPlaying)
+			gameCenter.Iniciar();
 	}
 
 	// Update is called once per frame

@@ -81,7 +81,7 @@ public class GemaInicio : Gema
 
 		// Fade ends when one more step would go below zero; for example, with tiempoDesaparecer
 		// 0.5 alpha drops 2 per second.
-		if (alpha < Time.deltaTime)
+		if (alpha < Time.deltaTime/tiempoDesaparecer)
 		{
 			alpha = 0;
 			muerta = true;

@@ -187,7 +187,7 @@ public class ObjetoCaer : MonoBehaviour
 		
 		// Deactivates when one more step would take alpha below zero; tiempoDesaparecer must be
 		// nonzero.
-		if (alpha < Time.deltaTime)
+		if (alpha < Time.deltaTime/tiempoDesaparecer)
 		{
 			gameObject.SetActive(false);
 			alpha = 0;

@@ -35,10 +35,10 @@ public class Pausa : Boton
 				{
 					 
 				 	// Fades 5 per second, snapping to 1 on the last step so alpha stays in range.
-				 	if(1-alpha <= Time.deltaTime*5)
+				 	if(1-alpha <= Time.unscaledDeltaTime*5)
 						alpha = 1;
 					else
-						alpha += Time.deltaTime*5;
+						alpha += Time.unscaledDeltaTime*5;
 					
 					Color c = spriteRenderer.color;
 					c.a = alpha;
@@ -51,10 +51,10 @@ public class Pausa : Boton
 			}		
 			else if(alpha > 0)
 			{
-				if(alpha <= Time.deltaTime*5)
+				if(alpha <= Time.unscaledDeltaTime*5)
 					alpha = 0;
 				else
-					alpha -= Time.deltaTime*5;
+					alpha -= Time.unscaledDeltaTime*5;
 					
 				Color c = spriteRenderer.color;
 				c.a = alpha;

@@ -718,7 +718,7 @@ public class Personaje : MonoBehaviour {
                         int layerMask =  (1 << 5);
                         // Layer 5 is Unity's built-in UI layer. A touch only steers when this ray
                         // hits nothing on that layer.
-                        RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), -Vector2.zero, Mathf.Infinity, layerMask);
+                        RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position), -Vector2.zero, Mathf.Infinity, layerMask);
                         if (hit.collider == null)
                         {
 
