@@ -65,9 +65,7 @@ public class Acelerador : ObjetoCaer {
 	{
 		base.OnEnable();
 
-		Quaternion rot = transform.rotation;
-		rot = Quaternion.Euler(0, 0 ,0);
-		transform.rotation = rot;
+		transform.rotation = Quaternion.Euler(0, 0 ,0);
 
 		tiempoAnimNormal = 0;
 		tiempoAnimMuerte = 0;

@@ -298,7 +298,7 @@ public class ControladorGemas : MonoBehaviour
 					{
 						// Passing 0 and 0 makes the forced slot match, so the tutorial gem always
 						// has the player's colour.
-						tutorial.GemaActiva = (NewGema(0,0));
+						tutorial.GemaActiva = NewGema(0,0);
 						tutorial.GemaActiva.tutorial = true;
 					}
 					break;
@@ -395,9 +395,7 @@ public class ControladorGemas : MonoBehaviour
 			
 			if(_colorObligatorio != -1 && _colorObligatorio == _i)
 			{
-				Personaje tempPersonaje = GamePlay.Instance.personaje;
-				
-				auxGama.tipo = tempPersonaje.tipo;
+				auxGama.tipo = GamePlay.Instance.personaje.tipo;
 			}
 			
 			auxGameObject.transform.parent = transform.gameObject.transform;

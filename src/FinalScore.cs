@@ -86,7 +86,7 @@ public class FinalScore : MonoBehaviour {
 			// Scores of 4 or less are shown at once without counting.
 			if(Score.Instance.puntaje <= 4)
 			{
-				scoreAux = (float)Score.Instance.puntaje;
+				scoreAux = Score.Instance.puntaje;
 				estado = Estado.Grabar;
 			}
 			else
@@ -94,7 +94,7 @@ public class FinalScore : MonoBehaviour {
 				// Counts at puntaje/tiempoCalculo per second, so counting takes about
 				// tiempoCalculo seconds for any score; e.g. 200 over 2 s is 100 per second. A
 				// tiempoCalculo of 0 gives infinity, which clamps at once.
-				float value = Time.smoothDeltaTime*(float)Score.Instance.puntaje/tiempoCalculo;
+				float value = Time.smoothDeltaTime*Score.Instance.puntaje/tiempoCalculo;
 				scoreAux += value;
 				if(scoreAux >= Score.Instance.puntaje)
 				{

@@ -38,17 +38,13 @@ public class GemaInicio : Gema
 			break;
 		}
 
-		Quaternion q = transform.rotation;
-		q = Quaternion.Euler ( 0, 0, 0);
-		transform.rotation = q;
+		transform.rotation = Quaternion.Euler ( 0, 0, 0);
 	}
 
 	protected override void OnEnable()
 	{
 		base.OnEnable ();
-		Quaternion q = transform.rotation;
-		q = Quaternion.Euler ( 0, 0, 0);
-		transform.rotation = q;
+		transform.rotation = Quaternion.Euler ( 0, 0, 0);
 	}
 
 	/// <summary>

@@ -50,9 +50,7 @@ public class Inversor : ObjetoCaer
 	{
 		base.OnEnable ();
 
-		Quaternion q = transform.rotation;
-		q = Quaternion.Euler ( 0, 0, 0);
-		transform.rotation = q;
+		transform.rotation = Quaternion.Euler ( 0, 0, 0);
 
 		tiempoAnimNormal = 0f;
 		tiempoAnimMuerte = 0f;

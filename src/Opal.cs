@@ -43,9 +43,7 @@ public class Opal : ObjetoCaer
 	protected override void OnEnable()
 	{
 		base.OnEnable ();
-		Quaternion q = transform.rotation;
-		q = Quaternion.Euler ( 0, 0, UnityEngine.Random.Range ( 0, 360));
-		transform.rotation = q;
+		transform.rotation = Quaternion.Euler ( 0, 0, UnityEngine.Random.Range ( 0, 360));
 
 		spriteRenderer.sortingOrder = 2;
 

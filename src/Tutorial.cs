@@ -20,7 +20,7 @@ public class Tutorial : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		gemaActiva = null;;
+		gemaActiva = null;
 	}
 	
 	// Update is called once per frame
