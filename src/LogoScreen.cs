@@ -31,23 +31,23 @@ public class LogoScreen : MonoBehaviour
 		// The logo is scaled 1.75 on phones and 1.5 on tablets.
 		if (GameController.Instance.tipoDispositivo == GameController.GameControllerDeviceType.Phone)
 		{
-			Vector3 hola = transform.localScale;
+			Vector3 escala = transform.localScale;
 
-			hola.x = 1.75f;
-			hola.y = 1.75f;
-			hola.z = 1.75f;
+			escala.x = 1.75f;
+			escala.y = 1.75f;
+			escala.z = 1.75f;
 			
-			transform.localScale = hola;
+			transform.localScale = escala;
 		}
 		else
 		{
-			Vector3 hola = transform.localScale;
+			Vector3 escala = transform.localScale;
 			
-			hola.x = 1.5f;
-			hola.y = 1.5f;
-			hola.z = 1.5f;
+			escala.x = 1.5f;
+			escala.y = 1.5f;
+			escala.z = 1.5f;
 			
-			transform.localScale = hola;
+			transform.localScale = escala;
 		}
 	}
 
