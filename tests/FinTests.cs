@@ -6,8 +6,7 @@ using Xunit;
 using static Juego;
 
 /// <summary>
-/// Jobs 7 to 10, 14, 15, 17 and 19: game over, replay, sharing, leaderboard, ads, the save file,
-/// analytics and the app's pause.
+/// Game over, replay, sharing, leaderboard, ads, the save file, analytics and the app's pause.
 /// </summary>
 public class FinTests
 {

@@ -4,7 +4,7 @@ using Xunit;
 using static Juego;
 
 /// <summary>
-/// Jobs 1, 2, 3 and 18: the logo, the title with the wake-up, the tutorial and the editor preview.
+/// The logo, the title with the wake-up, the tutorial and the editor preview.
 /// </summary>
 public class InicioTests
 {

@@ -4,7 +4,7 @@ using Xunit;
 using static Juego;
 
 /// <summary>
-/// Jobs 4 to 8: play, power-ups, pause and mute, game over and replay.
+/// Play, power-ups, pause and mute, game over and replay.
 /// </summary>
 public class JugarTests
 {

@@ -5,7 +5,7 @@ using Xunit;
 using static Juego;
 
 /// <summary>
-/// Jobs 11, 12, 13 and 16: the exit dialog, the credits, the scenery and the two languages.
+/// The exit dialog, the credits, the scenery and the two languages.
 /// </summary>
 public class PantallasTests
 {

@@ -6,7 +6,7 @@ using Xunit;
 using static Juego;
 
 /// <summary>
-/// The rules the jobs rest on.
+/// The rules the game rests on.
 /// </summary>
 public class ReglasTests
 {
