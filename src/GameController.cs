@@ -280,9 +280,8 @@ public class GameController : MonoBehaviour
 	{
 		float px2 = Screen.width * Screen.width;
 		float py2 = Screen.height * Screen.height;
-		float is2 = px2 + py2;
-		is2 = Mathf.Sqrt(is2);
+		float diagonal = Mathf.Sqrt(px2 + py2);
 		float d = Screen.dpi;
-		return is2 / (d > 0 ? d : 160);
+		return diagonal / (d > 0 ? d : 160);
 	}
 }
